@@ -1,0 +1,3 @@
+namespace ZaltaTix.Util.ConfigurationManager
+{
+}
