@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 
 namespace ZaltaTix.Util.ConfigurationManager
 {
@@ -143,6 +144,72 @@ namespace ZaltaTix.Util.ConfigurationManager
                 // note that a clone is always returned
                 return (Namespace[]) namespaces.Clone();
             }
+        }
+
+        /// <summary>
+        /// The file wrapped by this configuration file object.
+        /// </summary>
+        public string FileName
+        {
+            get
+            {
+                return filename;
+            }
+        }
+
+        /// <summary>
+        /// Settles the clashes between the namespaces of this file and those of a file loaded before it. The
+        /// error callback decides each clash: <c>KeepOld</c> drops the namespace from this file,
+        /// <c>ReplaceOld</c> drops it from the other file, and <c>Merge</c> adds the properties of this file's
+        /// namespace to the other's and puts the merged namespace, marked as merged, in both files.
+        /// </summary>
+        /// <param name="other">A file loaded before this one.</param>
+        /// <param name="errorCallback">Decides the clashes, <c>null</c> to throw on them.</param>
+        /// <exception cref="NamespaceClashException">If a clash is not decided or decided with
+        /// <c>ThrowException</c>.</exception>
+        /// <exception cref="PropertyClashException">If properties clash while merging and the callback
+        /// does not decide it.</exception>
+        internal void MergeWith(ConfigFile other, ErrorCallback errorCallback)
+        {
+            ArrayList mine = new ArrayList(namespaces);
+            ArrayList others = new ArrayList(other.namespaces);
+            foreach (Namespace ns in namespaces)
+            {
+                foreach (Namespace old in other.namespaces)
+                {
+                    // a namespace merged before is shared by both files and does not clash with itself
+                    if (old == ns || old.Name != ns.Name)
+                    {
+                        continue;
+                    }
+
+                    ErrorAction action = errorCallback == null ? ErrorAction.ThrowException : errorCallback.NamespaceCollision(old, ns);
+                    if (action == ErrorAction.KeepOld)
+                    {
+                        mine.Remove(ns);
+                    }
+                    else if (action == ErrorAction.ReplaceOld)
+                    {
+                        others.Remove(old);
+                    }
+                    else if (action == ErrorAction.Merge)
+                    {
+                        foreach (Property property in ns.Properties)
+                        {
+                            old.AddProperty(property, errorCallback);
+                        }
+                        old.isMerged = true;
+                        mine[mine.IndexOf(ns)] = old;
+                    }
+                    else
+                    {
+                        throw new NamespaceClashException(ns.Name + " clashed with a currently existing namespace.");
+                    }
+                }
+            }
+
+            namespaces = (Namespace[]) mine.ToArray(typeof(Namespace));
+            other.namespaces = (Namespace[]) others.ToArray(typeof(Namespace));
         }
 
         /// <summary>

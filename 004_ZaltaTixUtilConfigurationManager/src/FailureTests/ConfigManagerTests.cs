@@ -173,7 +173,7 @@ namespace ZaltaTix.Util.ConfigurationManager.FailureTests
 			{
 				// A null second argument is accepted, so the failure must come only from the
 				// missing file.
-				manager.LoadFile(TEST_INVALID_FILENAME, null);
+				manager.LoadFile(TEST_INVALID_FILENAME, null as String);
 				Assert.Fail(); // shouldn't come here
 			}
 			catch (System.IO.IOException)

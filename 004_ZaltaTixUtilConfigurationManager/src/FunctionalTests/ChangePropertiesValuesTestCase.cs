@@ -49,7 +49,7 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
     [Test]public void TestSetValue() {
 	  Assertion.AssertNotNull(cm);
       // The fixture expects section1.prop1 in test.ini to start with the single value value1.
-      ConfigFile cf = cm.LoadFile("..\\..\\test_files\\test.ini");
+      ConfigFile cf = cm.LoadFile("../../test_files/test.ini");
       String val = cm.GetValue("section1", "prop1");
       Assertion.Assert(val != null && val.Equals("value1"));
       // SetValue replaces the whole value list, so GetValues afterwards returns exactly one
@@ -63,7 +63,7 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
       Assertion.Assert(vals[0].Equals("newvalue"));
 	  // If an assertion above fails, this line is skipped, the file stays loaded in the shared
 	  // manager, and later tests that load test.ini may fail.
-	  cm.RemoveFile("..\\..\\test_files\\test.ini");
+	  cm.RemoveFile("../../test_files/test.ini");
     }
 
     /// <summary>
@@ -84,7 +84,7 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
     /// </summary>
     [Test]public void TestSetValues() {
 	  Assertion.AssertNotNull(cm);
-      ConfigFile cf = cm.LoadFile("..\\..\\test_files\\test.ini");
+      ConfigFile cf = cm.LoadFile("../../test_files/test.ini");
       String[] vals = cm.GetValues("section1", "prop1");
       Assertion.Assert(vals != null && vals.Length == 1);
       Assertion.Assert(vals[0].Equals("value1"));
@@ -93,7 +93,7 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
       vals = cm.GetValues("section1", "prop1");
       Assertion.Assert(vals != null && vals.Length == 2);
       Assertion.Assert(vals[0].Equals("newvalue1") && vals[1].Equals("newvalue2"));
-      cm.RemoveFile("..\\..\\test_files\\test.ini");
+      cm.RemoveFile("../../test_files/test.ini");
 
     }
 

@@ -45,7 +45,7 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
     /// </summary>
     [Test]public void TestGetValue() {
       Assertion.AssertNotNull(cm);
-      ConfigFile cf = cm.LoadFile("..\\..\\test_files\\test.ini");
+      ConfigFile cf = cm.LoadFile("../../test_files/test.ini");
 	  // GetValue returns only the first value, so a property with three values still gives value1.
 	  String val = cm.GetValue("section1", "prop1");
       Assertion.AssertNotNull(val);
@@ -67,7 +67,7 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
       Assertion.AssertNotNull(val);
       Assertion.Assert(val.Equals("value1"));
       // The file is removed so the other fixtures can load test.ini again without a clash.
-      cm.RemoveFile("..\\..\\test_files\\test.ini");
+      cm.RemoveFile("../../test_files/test.ini");
     }
 
     /// <summary>
@@ -81,7 +81,7 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
     /// </summary>
     [Test]public void TestGetValues() {
       Assertion.AssertNotNull(cm);
-      ConfigFile cf = cm.LoadFile("..\\..\\test_files\\test.ini");
+      ConfigFile cf = cm.LoadFile("../../test_files/test.ini");
 	  // In test.ini, propN in each section holds N values, value1 through valueN, in file order.
 	  String[] vals = cm.GetValues("section1", "prop1");
       Assertion.AssertNotNull(vals);
@@ -111,7 +111,7 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
       Assertion.Assert(vals.Length == 3);
       Assertion.Assert(vals[0].Equals("value1") && 
 		vals[1].Equals("value2") && vals[2].Equals("value3"));
-      cm.RemoveFile("..\\..\\test_files\\test.ini");
+      cm.RemoveFile("../../test_files/test.ini");
     }
 
   }

@@ -76,7 +76,7 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
       Assertion.AssertNotNull(cm);
       // cf.Namespaces lists only this file's namespaces, while cm.GetNamespace searches everything
       // loaded.
-      ConfigFile cf = cm.LoadFile("..\\..\\test_files\\test3.xml");
+      ConfigFile cf = cm.LoadFile("../../test_files/test3.xml");
       Namespace[] ns = cf.Namespaces;
       Assertion.AssertNotNull(ns);
       Assertion.Assert(ns.Length == 1);
@@ -88,7 +88,7 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
       Assertion.Assert(vals.Length == 2);
       Assertion.Assert(vals[0].Equals("v1") && vals[1].Equals("v2"));
 	  // Removing the file keeps the namespace count that TestInstantiation checks.
-	  cm.RemoveFile("..\\..\\test_files\\test3.xml");
+	  cm.RemoveFile("../../test_files/test3.xml");
     }
 
     /// <summary>
@@ -111,7 +111,7 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
     [TestAttribute]public void TestLoadingIni() {
       Assertion.AssertNotNull(cm);
       // For an INI file, each section becomes a namespace, so test.ini gives two.
-      ConfigFile cf = cm.LoadFile("..\\..\\test_files\\test.ini");
+      ConfigFile cf = cm.LoadFile("../../test_files/test.ini");
       Namespace[] ns = cf.Namespaces;
       Assertion.AssertNotNull(ns);
       Assertion.Assert(ns.Length == 2);
@@ -150,7 +150,7 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
       Assertion.Assert(vals.Length == 3);
       Assertion.Assert(vals[0].Equals("value1") && 
 		vals[1].Equals("value2") && vals[2].Equals("value3"));
-      cm.RemoveFile("..\\..\\test_files\\test.ini");
+      cm.RemoveFile("../../test_files/test.ini");
     }
 
     

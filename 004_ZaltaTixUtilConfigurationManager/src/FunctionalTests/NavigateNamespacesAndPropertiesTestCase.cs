@@ -37,7 +37,7 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
 			Assertion.AssertNotNull(cm);
 
 			// The path is relative to the test's working directory, two levels up.
-			ConfigFile file = cm.LoadFile(@"..\..\test_files\test.ini");
+			ConfigFile file = cm.LoadFile(@"../../test_files/test.ini");
 			Namespace[] nsArray = file.Namespaces;
 
 			Assertion.AssertNotNull(nsArray);
@@ -51,7 +51,7 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
 
 			// Unloads test.ini so that section1 and section2 do not add to the namespace count of
 			// two that TestConfigManagerNamespaces expects.
-			cm.RemoveFile(@"..\..\test_files\test.ini");
+			cm.RemoveFile(@"../../test_files/test.ini");
 		}
 
 		/// <summary>

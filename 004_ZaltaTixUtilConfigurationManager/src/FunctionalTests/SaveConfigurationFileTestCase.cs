@@ -24,8 +24,8 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
 		{
 			// File.Delete does not throw when the file is absent, so cleanup is harmless after a
 			// test that stopped before saving.
-			File.Delete(@"..\..\test_files\testtemp.ini");
-			File.Delete(@"..\..\test_files\testtemp.xml");
+			File.Delete(@"../../test_files/testtemp.ini");
+			File.Delete(@"../../test_files/testtemp.xml");
 		}
 
 		/// <summary>
@@ -36,7 +36,7 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
 		{
 			Assertion.AssertNotNull(cm);
 
-			ConfigFile file = cm.LoadFile(@"..\..\test_files\test.ini");
+			ConfigFile file = cm.LoadFile(@"../../test_files/test.ini");
 			string value = cm.GetValue("section1", "prop1");
 			Assertion.Assert(value != null && value.Equals("value1"));
 
@@ -54,13 +54,13 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
 
 			// Writes the changed in-memory data under a new name. The source test.ini on disk
 			// keeps its original value.
-			cm.SaveFileTo(@"..\..\test_files\test.ini", @"..\..\test_files\testtemp.ini");
-			cm.RemoveFile(@"..\..\test_files\test.ini");
+			cm.SaveFileTo(@"../../test_files/test.ini", @"../../test_files/testtemp.ini");
+			cm.RemoveFile(@"../../test_files/test.ini");
 			// After RemoveFile, a lookup of a value from that file returns null rather than
 			// throwing.
 			Assertion.AssertNull(cm.GetValue("section1", "prop1"));
 
-			file = cm.LoadFile(@"..\..\test_files\testtemp.ini");
+			file = cm.LoadFile(@"../../test_files/testtemp.ini");
 			value = cm.GetValue("section1", "prop1");
 			Assertion.Assert(value != null && value.Equals("newvalue"));
 			values = cm.GetValues("section1", "prop1");
@@ -68,20 +68,20 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
 			Assertion.Assert(values[0].Equals("newvalue"));
 
 			// SaveFile writes back to the path the file was loaded from.
-			cm.SaveFile(@"..\..\test_files\testtemp.ini");
-			cm.RemoveFile(@"..\..\test_files\testtemp.ini");
+			cm.SaveFile(@"../../test_files/testtemp.ini");
+			cm.RemoveFile(@"../../test_files/testtemp.ini");
 			Assertion.AssertNull(cm.GetValue("section1", "prop1"));
 
 			// ReloadFile is expected to load a file even after it has been removed from the
 			// manager.
-			cm.ReloadFile(@"..\..\test_files\testtemp.ini");
+			cm.ReloadFile(@"../../test_files/testtemp.ini");
 			value = cm.GetValue("section1", "prop1");
 			Assertion.Assert(value != null && value.Equals("newvalue"));
 			values = cm.GetValues("section1", "prop1");
 			Assertion.Assert(values != null && values.Length == 1);
 			Assertion.Assert(values[0].Equals("newvalue"));
 
-			cm.RemoveFile(@"..\..\test_files\testtemp.ini");
+			cm.RemoveFile(@"../../test_files/testtemp.ini");
 		}
 
 		/// <summary>
@@ -92,7 +92,7 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
 		{
 			Assertion.AssertNotNull(cm);
 
-			ConfigFile file = cm.LoadFile(@"..\..\test_files\test.ini");
+			ConfigFile file = cm.LoadFile(@"../../test_files/test.ini");
 			string value = cm.GetValue("section1", "prop1");
 			Assertion.Assert(value != null && value.Equals("value1"));
 
@@ -106,29 +106,29 @@ namespace ZaltaTix.Util.ConfigurationManager.FunctionalTests
 
 			// The source is INI and the target is XML, so the round trip below checks that the
 			// saved XML reads back with the same values.
-			cm.SaveFileTo(@"..\..\test_files\test.ini", @"..\..\test_files\testtemp.xml");
-			cm.RemoveFile(@"..\..\test_files\test.ini");
+			cm.SaveFileTo(@"../../test_files/test.ini", @"../../test_files/testtemp.xml");
+			cm.RemoveFile(@"../../test_files/test.ini");
 			Assertion.AssertNull(cm.GetValue("section1", "prop1"));
 
-			file = cm.LoadFile(@"..\..\test_files\testtemp.xml");
+			file = cm.LoadFile(@"../../test_files/testtemp.xml");
 			value = cm.GetValue("section1", "prop1");
 			Assertion.Assert(value != null && value.Equals("newvalue"));
 			values = cm.GetValues("section1", "prop1");
 			Assertion.Assert(values != null && values.Length == 1);
 			Assertion.Assert(values[0].Equals("newvalue"));
 
-			cm.SaveFile(@"..\..\test_files\testtemp.xml");
-			cm.RemoveFile(@"..\..\test_files\testtemp.xml");
+			cm.SaveFile(@"../../test_files/testtemp.xml");
+			cm.RemoveFile(@"../../test_files/testtemp.xml");
 			Assertion.AssertNull(cm.GetValue("section1", "prop1"));
 
-			file = cm.LoadFile(@"..\..\test_files\testtemp.xml");
+			file = cm.LoadFile(@"../../test_files/testtemp.xml");
 			value = cm.GetValue("section1", "prop1");
 			Assertion.Assert(value != null && value.Equals("newvalue"));
 			values = cm.GetValues("section1", "prop1");
 			Assertion.Assert(values != null && values.Length == 1);
 			Assertion.Assert(values[0].Equals("newvalue"));
 
-			cm.RemoveFile(@"..\..\test_files\testtemp.xml");
+			cm.RemoveFile(@"../../test_files/testtemp.xml");
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace ZaltaTix.Util.ConfigurationManager.StressTests
 	public class NewBencmarkTests
 	{
 		// constant with prefix to test file
-		private const string PREFIX = @"..\..\test_files\stress\";
+		private const string PREFIX = @"../../test_files/stress/";
 
 		// service fields
 		private StressTestsUtils tu= null;

@@ -24,55 +24,55 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
         public void TestNamespaces() {
             Assertion.AssertNotNull(cm);
             
-            ConfigFile ret = cm.LoadFile(@"..\..\test_files\test.ini");
+            ConfigFile ret = cm.LoadFile(@"../../test_files/test.ini");
             Assertion.AssertNotNull(ret);
             // Two namespaces are present before any load, and test.ini adds two: 2 + 2 = 4.
             Assertion.AssertEquals(4, cm.Namespaces.Length);
            
-            cm.RemoveFile(@"..\..\test_files\test.ini");
+            cm.RemoveFile(@"../../test_files/test.ini");
 
-            ret = cm.LoadFile(@"..\..\test_files\test3.xml");
+            ret = cm.LoadFile(@"../../test_files/test3.xml");
 
             Assertion.AssertNotNull(ret);
             // Test3.xml has one namespace: 2 + 1 = 3.
             Assertion.AssertEquals(3, cm.Namespaces.Length);
             
-            cm.RemoveFile(@"..\..\test_files\test3.xml");
+            cm.RemoveFile(@"../../test_files/test3.xml");
 
-            ret = cm.LoadFile(@"..\..\test_files\test3.xml", "override");
+            ret = cm.LoadFile(@"../../test_files/test3.xml", "override");
 
             Assertion.AssertNotNull(ret);
             // Renaming the namespace does not change the count; it is still 2 + 1 = 3.
             Assertion.AssertEquals(3, cm.Namespaces.Length);
             
-            cm.RemoveFile(@"..\..\test_files\test3.xml");
+            cm.RemoveFile(@"../../test_files/test3.xml");
         }
         
         [Test]
         public void TestConfigFiles() {
             Assertion.AssertNotNull(cm);
             
-            ConfigFile ret = cm.LoadFile(@"..\..\test_files\test.ini");
+            ConfigFile ret = cm.LoadFile(@"../../test_files/test.ini");
             Assertion.AssertNotNull(ret);
             // Two files are held before any load, so loading test.ini makes three.
             Assertion.AssertEquals(3, cm.ConfigFiles.Length);
            
-            cm.RemoveFile(@"..\..\test_files\test.ini");
+            cm.RemoveFile(@"../../test_files/test.ini");
             Assertion.AssertEquals(2, cm.ConfigFiles.Length);
 
-            ret = cm.LoadFile(@"..\..\test_files\test3.xml");
+            ret = cm.LoadFile(@"../../test_files/test3.xml");
 
             Assertion.AssertNotNull(ret);
             Assertion.AssertEquals(3, cm.ConfigFiles.Length);
             
-            cm.RemoveFile(@"..\..\test_files\test3.xml");
+            cm.RemoveFile(@"../../test_files/test3.xml");
 
-            ret = cm.LoadFile(@"..\..\test_files\test3.xml", "override");
+            ret = cm.LoadFile(@"../../test_files/test3.xml", "override");
 
             Assertion.AssertNotNull(ret);
             Assertion.AssertEquals(3, cm.ConfigFiles.Length);
             
-            cm.RemoveFile(@"..\..\test_files\test3.xml");
+            cm.RemoveFile(@"../../test_files/test3.xml");
 
             // After removal the count is back to the two files that were there before the test.
             Assertion.AssertEquals(2, cm.ConfigFiles.Length);
@@ -82,38 +82,38 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
         public void TestGetConfigFile() {
             Assertion.AssertNotNull(cm);
 
-            ConfigFile cf = cm.LoadFile(@"..\..\test_files\test.ini");
+            ConfigFile cf = cm.LoadFile(@"../../test_files/test.ini");
             Assertion.AssertNotNull(cf);
 
             Assertion.AssertEquals(cf.Namespaces.Length, 
-                                   cm.GetConfigFile(@"..\..\test_files\test.ini").Namespaces.Length);
+                                   cm.GetConfigFile(@"../../test_files/test.ini").Namespaces.Length);
 
-            cm.RemoveFile(@"..\..\test_files\test.ini");
+            cm.RemoveFile(@"../../test_files/test.ini");
             
             // Test1.xml is never loaded here, yet it is found, so it is one of the files held
             // before any load.
-            Assertion.AssertEquals(1, cm.GetConfigFile(@"..\..\test_files\test1.xml").Namespaces.Length);
+            Assertion.AssertEquals(1, cm.GetConfigFile(@"../../test_files/test1.xml").Namespaces.Length);
         }
 
         [Test]
         public void TestGetNamespace() {
             Assertion.AssertNotNull(cm);
 
-            ConfigFile cf = cm.LoadFile(@"..\..\test_files\test.ini");
+            ConfigFile cf = cm.LoadFile(@"../../test_files/test.ini");
             Assertion.AssertNotNull(cf);
 
             Assertion.AssertNotNull(cm.GetNamespace("section1"));
             Assertion.AssertEquals("section1", cm.GetNamespace("section1").Name);
             Assertion.AssertEquals(3, cm.GetNamespace("section1").Properties.Length);
 
-            cm.RemoveFile(@"..\..\test_files\test.ini");
+            cm.RemoveFile(@"../../test_files/test.ini");
         }
 
         [Test]
         public void TestIndexer() {
             Assertion.AssertNotNull(cm);
 
-            ConfigFile cf = cm.LoadFile(@"..\..\test_files\test.ini");
+            ConfigFile cf = cm.LoadFile(@"../../test_files/test.ini");
             Assertion.AssertNotNull(cf);
 
             // The indexer is expected to give the same result as GetNamespace, so these assertions
@@ -122,14 +122,14 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
             Assertion.AssertEquals("section1", cm["section1"].Name);
             Assertion.AssertEquals(3, cm["section1"].Properties.Length);
 
-            cm.RemoveFile(@"..\..\test_files\test.ini");
+            cm.RemoveFile(@"../../test_files/test.ini");
         }
 
         [Test]
         public void TestGetProperty() {
             Assertion.AssertNotNull(cm);
 
-            ConfigFile cf = cm.LoadFile(@"..\..\test_files\test.ini");
+            ConfigFile cf = cm.LoadFile(@"../../test_files/test.ini");
             Assertion.AssertNotNull(cf);
 
             Assertion.AssertNotNull(cm.GetProperty("section1", "prop1"));
@@ -140,14 +140,14 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
             Assertion.AssertEquals(3, cm.GetProperty("section1", "prop3").Values.Length);
             Assertion.AssertEquals(2, cm.GetProperty("section2", "prop2").Values.Length);
 
-            cm.RemoveFile(@"..\..\test_files\test.ini");
+            cm.RemoveFile(@"../../test_files/test.ini");
         }
 
         [Test]
         public void TestGetValue() {
             Assertion.AssertNotNull(cm);
 
-            ConfigFile cf = cm.LoadFile(@"..\..\test_files\test.ini");
+            ConfigFile cf = cm.LoadFile(@"../../test_files/test.ini");
             Assertion.AssertNotNull(cf);
 
             Assertion.AssertNotNull(cm.GetValue("section1", "prop1"));
@@ -158,14 +158,14 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
             Assertion.AssertEquals("value1", cm.GetValue("section2", "prop2"));
             Assertion.AssertEquals("value1", cm.GetValue("section2", "prop3"));
 
-            cm.RemoveFile(@"..\..\test_files\test.ini");
+            cm.RemoveFile(@"../../test_files/test.ini");
         }
 
         [Test]
         public void TestGetValues() {
             Assertion.AssertNotNull(cm);
 
-            ConfigFile cf = cm.LoadFile(@"..\..\test_files\test.ini");
+            ConfigFile cf = cm.LoadFile(@"../../test_files/test.ini");
             Assertion.AssertNotNull(cf);
 
             Assertion.AssertNotNull(cm.GetValues("section1", "prop1"));
@@ -180,14 +180,14 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
             Assertion.AssertEquals("value3", cm.GetValues("section1", "prop3")[2]);
             Assertion.AssertEquals("value1", cm.GetValues("section2", "prop3")[0]);
             
-            cm.RemoveFile(@"..\..\test_files\test.ini");
+            cm.RemoveFile(@"../../test_files/test.ini");
         }
 
         [Test]
         public void TestSetValue() {
             Assertion.AssertNotNull(cm);
 
-            ConfigFile cf = cm.LoadFile(@"..\..\test_files\test.ini");
+            ConfigFile cf = cm.LoadFile(@"../../test_files/test.ini");
             Assertion.AssertNotNull(cf);
 
             Assertion.AssertNotNull(cm.GetValue("section1", "prop1"));
@@ -200,14 +200,14 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
             Assertion.AssertEquals("newvalue", cm.GetValue("section1", "prop3"));
             Assertion.AssertEquals(1, cm.GetValues("section1", "prop3").Length);
 
-            cm.RemoveFile(@"..\..\test_files\test.ini");
+            cm.RemoveFile(@"../../test_files/test.ini");
         }
 
         [Test]
         public void TestSetValues() {
             Assertion.AssertNotNull(cm);
 
-            ConfigFile cf = cm.LoadFile(@"..\..\test_files\test.ini");
+            ConfigFile cf = cm.LoadFile(@"../../test_files/test.ini");
             Assertion.AssertNotNull(cf);
 
             Assertion.AssertNotNull(cm.GetValue("section1", "prop1"));
@@ -221,7 +221,7 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
             Assertion.AssertEquals("newvalue1", cm.GetValue("section1", "prop3"));
             Assertion.AssertEquals(2, cm.GetValues("section1", "prop3").Length);
 
-            cm.RemoveFile(@"..\..\test_files\test.ini");
+            cm.RemoveFile(@"../../test_files/test.ini");
         }
     }
 }

@@ -30,7 +30,7 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
 
             // This test is named for a pluggable handler, and it loads a file with the .mxml
             // extension instead of ini or xml.
-            ConfigFile ret = cm.LoadFile(@"..\..\test_files\database.mxml");
+            ConfigFile ret = cm.LoadFile(@"../../test_files/database.mxml");
             Assert.IsNotNull(ret);
 
             // With the two namespaces present before any load, database.mxml adds one: 2 + 1 = 3.
@@ -46,14 +46,14 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
 
             // SaveFile writes back to database.mxml itself, so the test file on disk is rewritten
             // on every run.
-            cm.SaveFile(@"..\..\test_files\database.mxml");
+            cm.SaveFile(@"../../test_files/database.mxml");
         }
 
         [Test]
         public void CreateInstance1() {
             Assert.IsNotNull(cm);
             
-            cm.LoadFile(@"..\..\test_files\testclass.xml");
+            cm.LoadFile(@"../../test_files/testclass.xml");
             // The result is cast to the type passed as the last argument. An object that does not
             // implement IServer would make this cast throw.
             IServer server = (IServer) cm.CreateInstance(
@@ -66,7 +66,7 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
         public void CreateInstance2() {
             Assert.IsNotNull(cm);
             
-            cm.LoadFile(@"..\..\test_files\testclass.xml");
+            cm.LoadFile(@"../../test_files/testclass.xml");
             // 25 is cast to short so the argument types match a (string, short) constructor. A
             // plain 25 would be passed as an int.
             IServer server = (IServer) cm.CreateInstance(
@@ -80,7 +80,7 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
         public void CreateInstance3() {
             Assert.IsNotNull(cm);
             
-            cm.LoadFile(@"..\..\test_files\testclass.xml");
+            cm.LoadFile(@"../../test_files/testclass.xml");
             // The created object must print the same as a default SmtpServer.
             Assert.AreEqual(new SmtpServer().ToString(), 
                     cm.CreateInstance("ZaltaTix.Util.ConfigurationManager.UnitTests.TestClass","Class", 
@@ -91,7 +91,7 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
         public void CreateInstance4() {
             Assert.IsNotNull(cm);
             
-            cm.LoadFile(@"..\..\test_files\testclass.xml");
+            cm.LoadFile(@"../../test_files/testclass.xml");
 
             string expectedName = new SmtpServer("smtp.zaltatix.com",(short)25).ToString();
             string actualName = cm.CreateInstance(
@@ -105,7 +105,7 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
         public void TestNewGetValue() {
             Assert.IsNotNull(cm);
 
-            ConfigFile ret = cm.LoadFile(@"..\..\test_files\test4.xml");
+            ConfigFile ret = cm.LoadFile(@"../../test_files/test4.xml");
             Assert.IsNotNull(ret);
             string root = "ZaltaTix.Util.ConfigurationManager.FunctionalTests4";
 
@@ -131,7 +131,7 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
         public void TestNewGetValues() {
             Assert.IsNotNull(cm);
 
-            ConfigFile ret = cm.LoadFile(@"..\..\test_files\test4.xml");
+            ConfigFile ret = cm.LoadFile(@"../../test_files/test4.xml");
             Assert.IsNotNull(ret);
             string root = "ZaltaTix.Util.ConfigurationManager.FunctionalTests4";
 
@@ -178,7 +178,7 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
         public void TestGetEnumValue() {
             Assert.IsNotNull(cm);
 
-            ConfigFile ret = cm.LoadFile(@"..\..\test_files\test4.xml");
+            ConfigFile ret = cm.LoadFile(@"../../test_files/test4.xml");
             Assert.IsNotNull(ret);
             string root = "ZaltaTix.Util.ConfigurationManager.FunctionalTests4";
 
@@ -190,7 +190,7 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
         public void TestStringConverter() {
             Assert.IsNotNull(cm);
 
-            ConfigFile ret = cm.LoadFile(@"..\..\test_files\test4.xml");
+            ConfigFile ret = cm.LoadFile(@"../../test_files/test4.xml");
             Assert.IsNotNull(ret);
             string root = "ZaltaTix.Util.ConfigurationManager.FunctionalTests4";
 
@@ -205,7 +205,7 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
         public void TestParsingPreference() {
             Assert.IsNotNull(cm);
 
-            ConfigFile ret = cm.LoadFile(@"..\..\test_files\test4.xml");
+            ConfigFile ret = cm.LoadFile(@"../../test_files/test4.xml");
             Assert.IsNotNull(ret);
             string root = "ZaltaTix.Util.ConfigurationManager.FunctionalTests4";
 

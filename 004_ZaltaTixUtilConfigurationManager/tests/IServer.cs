@@ -1,0 +1,9 @@
+namespace ZaltaTix.Util.ConfigurationManager.UnitTests
+{
+    /// <summary>
+    /// The type that the CreateInstance tests ask for.
+    /// </summary>
+    public interface IServer
+    {
+    }
+}
