@@ -1,5 +1,14 @@
 #!/usr/bin/env bash
-# Builds every project and runs all tests: the ConfigurationManager NUnit tests under Mono.
+# Builds every project and runs all tests: the ConfigurationManager NUnit tests under Mono and the
+# scastle_console tests on the stand-ins. Ends with one line counting the tests passed and failed.
 cd "$(dirname "$0")"
 dotnet build ZaltaTixUtil.slnx -nologo -v q || exit 1
-nunit-console -nologo -noresult 004_ZaltaTixUtilConfigurationManager/tests/bin/Debug/ZaltaTix.Util.ConfigurationManager.Tests.dll
+log=$(mktemp)
+trap 'rm -f "$log"' EXIT
+status=0
+nunit-console -nologo -noresult 004_ZaltaTixUtilConfigurationManager/tests/bin/Debug/ZaltaTix.Util.ConfigurationManager.Tests.dll | tee "$log" || status=1
+bash 003_ZaltaTixUtilSandCastle/tests/scastle_console_test.sh | tee -a "$log" || status=1
+read -r run errors failures < <(sed -n 's/^Tests run: \([0-9]*\), Errors: \([0-9]*\), Failures: \([0-9]*\).*/\1 \2 \3/p' "$log")
+read -r passed failed < <(sed -n 's/^scastle_console: \([0-9]*\) passed, \([0-9]*\) failed$/\1 \2/p' "$log")
+echo "all: $((run - errors - failures + passed)) passed, $((errors + failures + failed)) failed"
+exit $status
