@@ -72,10 +72,17 @@ namespace ZaltaTix.Util.ConfigurationManager
                                 string propertyName = reader.GetAttribute("name");
                                 ArrayList valArray = new ArrayList();
                                 // The loop runs until the closing property tag. Every value start
-                                // tag before that tag adds one entry.
-                                while (reader.Read())
+                                // tag before that tag adds one entry. An empty property element
+                                // (<property name="p" />) has no values and no closing tag.
+                                bool hasValues = !reader.IsEmptyElement;
+                                while (hasValues && reader.Read())
                                 {
-                                    if (reader.Name.ToLower() == "value" && reader.IsStartElement())
+                                    if (reader.Name.ToLower() == "value" && reader.IsEmptyElement)
+                                    {
+                                        // <value /> is an empty value.
+                                        valArray.Add("");
+                                    }
+                                    else if (reader.Name.ToLower() == "value" && reader.IsStartElement())
                                     {
                                         // This moves past the start tag. The next node's Value is
                                         // stored as is, without trimming.
