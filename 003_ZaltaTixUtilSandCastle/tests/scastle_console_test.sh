@@ -10,18 +10,7 @@ cd "$work"
 cp "$here/002_ZaltaTixUtilSandCastle/bin/Debug/ZaltaTix.Util.SandCastle.dll" lib.dll
 cp lib.dll nodoc.dll
 echo '<doc><assembly><name>lib</name></assembly><members/></doc>' > lib.XML
-passed=0
-failed=0
-
-# check NAME EXPECTED ACTUAL
-check() {
-    if [ "$2" == "$3" ]; then
-        passed=$((passed + 1))
-    else
-        failed=$((failed + 1))
-        printf 'FAILED: %s\n  expected: %s\n  actual:   %s\n' "$1" "$2" "$3"
-    fi
-}
+source "$here/test_check.sh"
 
 # the tools called, one a line, each with the transforms or presentation style it names
 calls() {
@@ -48,5 +37,4 @@ check "invalid target" "Invalid target. 'net11' or 'net20' is expected and you i
 check "no arguments" "Usage: scastle_console <assembly-path> [<output-folder> [net11|net20]]" "$(message)"
 check "four arguments" "Usage: scastle_console <assembly-path> [<output-folder> [net11|net20]]" "$(message lib.dll docs net20 more)"
 
-echo "scastle_console: $passed passed, $failed failed"
-[ "$failed" == 0 ]
+summary scastle_console

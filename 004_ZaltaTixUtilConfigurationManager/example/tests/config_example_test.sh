@@ -10,18 +10,7 @@ example() {
     mono "$here/bin/Debug/config_example.exe" "$@"
 }
 printf '[server]\nhost=localhost\nports=80;8080\nuser=\n' > my.ini
-passed=0
-failed=0
-
-# check NAME EXPECTED ACTUAL
-check() {
-    if [ "$2" == "$3" ]; then
-        passed=$((passed + 1))
-    else
-        failed=$((failed + 1))
-        printf 'FAILED: %s\n  expected: %s\n  actual:   %s\n' "$1" "$2" "$3"
-    fi
-}
+source "$here/../../test_check.sh"
 
 check "ini to xml" "$(printf '[server]\nhost=localhost\nports=80;8080\nuser=\nSet server.host to example.org and saved my.xml.')" \
     "$(example my.ini server host example.org my.xml)"
@@ -29,5 +18,4 @@ check "saved xml" "$(printf '[server]\nhost=example.org\nports=80;8080\nuser=\nS
     "$(example my.xml server host again.org again.ini)"
 check "missing file" "Error: FileNotFoundException: Could not find file \"$work/none.ini\"" "$(example none.ini a b c d.xml)"
 
-echo "config_example: $passed passed, $failed failed"
-[ "$failed" == 0 ]
+summary config_example
