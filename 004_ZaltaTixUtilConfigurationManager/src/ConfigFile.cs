@@ -310,6 +310,7 @@ namespace ZaltaTix.Util.ConfigurationManager
         /// </summary>
         /// <exception cref="MergeException">If any of the namespaces or their properties have been merged, since it
         ///                       would not be safe to save the file in that case.</exception>
+        /// <exception cref="UnknownFormatException">If no loaded handler supports the given file.</exception>
         internal void SaveTo(string filename)
         {
             // verify that the namespaces and properties are not merged
@@ -345,11 +346,12 @@ namespace ZaltaTix.Util.ConfigurationManager
                     // The first matching handler writes the file and the loop stops, so later
                     // handlers never see it.
                     handler.SaveFile(namespaces, filename);
-                    // If no handler supports the target name, the loop ends without saving and
-                    // without an error.
                     return;
                 }
             }
+
+            // no handler supports the target name, so nothing could be saved
+            throw new UnknownFormatException();
         }
 
         /// <summary>

@@ -184,6 +184,7 @@ namespace ZaltaTix.Util.ConfigurationManager
         /// <param name="newFilename">The file to write.</param>
         /// <exception cref="ArgumentException">If the file is not loaded.</exception>
         /// <exception cref="MergeException">If the file holds merged namespaces or properties.</exception>
+        /// <exception cref="UnknownFormatException">If no handler supports the new file.</exception>
         public void SaveFileTo(string filename, string newFilename)
         {
             GetLoadedFile(filename).SaveTo(newFilename);

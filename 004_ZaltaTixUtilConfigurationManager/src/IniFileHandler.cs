@@ -171,45 +171,49 @@ namespace ZaltaTix.Util.ConfigurationManager
             // incomplete.
             StreamWriter writer = new StreamWriter(fileStream);
 
-            // go through the collection of namespaces
-            foreach (Namespace ns in namespaces)
+            try
             {
-                // output a line for the beginning of the namespace
-                writer.WriteLine("[" + ns.Name + "]");
-
-                // go through the collection of properties
-                foreach (Property property in ns.Properties)
+                // go through the collection of namespaces
+                foreach (Namespace ns in namespaces)
                 {
-                    // output the property name and join the collection of values using the semicolon
-                    StringBuilder builder = new StringBuilder(property.Name + "=");
+                    // output a line for the beginning of the namespace
+                    writer.WriteLine("[" + ns.Name + "]");
 
-                    // now append the values
-                    for (int i = 0; i < property.Values.Length; i++)
+                    // go through the collection of properties
+                    foreach (Property property in ns.Properties)
                     {
-                        // Values are joined with ";" and no separator after the last, e.g. {1,2,3}
-                        // becomes "1;2;3"; values containing ";" will come back split.
-                        if (i != property.Values.Length - 1)
+                        // output the property name and join the collection of values using the semicolon
+                        StringBuilder builder = new StringBuilder(property.Name + "=");
+
+                        // now append the values
+                        for (int i = 0; i < property.Values.Length; i++)
                         {
-                            builder.Append(property.Values[i] + ";");
+                            // Values are joined with ";" and no separator after the last, e.g. {1,2,3}
+                            // becomes "1;2;3"; values containing ";" will come back split.
+                            if (i != property.Values.Length - 1)
+                            {
+                                builder.Append(property.Values[i] + ";");
+                            }
+                            else
+                            {
+                                builder.Append(property.Values[i]);
+                            }
                         }
-                        else
-                        {
-                            builder.Append(property.Values[i]);
-                        }
+
+                        // append the built line
+                        writer.WriteLine(builder);
                     }
 
-                    // append the built line
-                    writer.WriteLine(builder);
+                    // leave a blank line at the end of the section for that namespace
+                    writer.WriteLine();
                 }
-
-                // leave a blank line at the end of the section for that namespace
-                writer.WriteLine();
             }
-
-            // close the file
-            writer.Close();
-            // Not inside a finally, so an exception while writing leaves the file open.
-            fileStream.Close();
+            finally
+            {
+                // close the file, also when writing fails
+                writer.Close();
+                fileStream.Close();
+            }
         }
     }
 }

@@ -45,12 +45,12 @@ namespace ZaltaTix.Util.ConfigurationManager
         /// </exception>
         public Namespace[] LoadFromFile(string filename, ErrorCallback errorCallback)
         {
+            XmlTextReader reader = new XmlTextReader(filename);
+            // With no resolver, external DTDs and entities named in the file are not fetched.
+            reader.XmlResolver = null;
             try
             {
                 ArrayList namespaces = new ArrayList();
-                XmlTextReader reader = new XmlTextReader(filename);
-                // With no resolver, external DTDs and entities named in the file are not fetched.
-                reader.XmlResolver = null;
                 Namespace namespace1 = null;
                 while (reader.Read())
                 {
@@ -112,7 +112,6 @@ namespace ZaltaTix.Util.ConfigurationManager
                         break;
                     }
                 }
-                reader.Close();
                 return (Namespace[])namespaces.ToArray(typeof(Namespace));
             }
             catch (XmlException)
@@ -120,6 +119,11 @@ namespace ZaltaTix.Util.ConfigurationManager
                 // XML parse errors become an InvalidConfigFileException with no message and no
                 // inner exception.
                 throw new InvalidConfigFileException();
+            }
+            finally
+            {
+                // the file is released whether the load succeeds or throws
+                reader.Close();
             }
         }
 
@@ -133,33 +137,40 @@ namespace ZaltaTix.Util.ConfigurationManager
             // Opening the writer by file name replaces any existing file. Encoding.UTF8 writes a
             // byte order mark.
             XmlTextWriter writer = new XmlTextWriter(filename, Encoding.UTF8);
-            writer.Formatting = Formatting.Indented;
-            writer.WriteStartDocument();
-            // These element names match the names the loader compares without case, so a saved
-            // file loads again.
-            writer.WriteStartElement("ConfigManager");
-            foreach (Namespace namespace1 in namespaces)
+            try
             {
-                writer.WriteStartElement("namespace");
-                writer.WriteAttributeString("name", namespace1.Name);
-                foreach (Property property in namespace1.Properties)
+                writer.Formatting = Formatting.Indented;
+                writer.WriteStartDocument();
+                // These element names match the names the loader compares without case, so a saved
+                // file loads again.
+                writer.WriteStartElement("ConfigManager");
+                foreach (Namespace namespace1 in namespaces)
                 {
-                    writer.WriteStartElement("property");
-                    writer.WriteAttributeString("name", property.Name);
-                    for (int i = 0; i < property.Values.Length; i ++)
+                    writer.WriteStartElement("namespace");
+                    writer.WriteAttributeString("name", namespace1.Name);
+                    foreach (Property property in namespace1.Properties)
                     {
-                        // Each value gets its own element in its original order, and the text is
-                        // escaped. A property with no values is written as an empty element and
-                        // reloads with zero values.
-                        writer.WriteElementString("value", property.Values[i]);
+                        writer.WriteStartElement("property");
+                        writer.WriteAttributeString("name", property.Name);
+                        for (int i = 0; i < property.Values.Length; i ++)
+                        {
+                            // Each value gets its own element in its original order, and the text is
+                            // escaped. A property with no values is written as an empty element and
+                            // reloads with zero values.
+                            writer.WriteElementString("value", property.Values[i]);
+                        }
+                        writer.WriteEndElement(); // property
                     }
-                    writer.WriteEndElement(); // property
+                    writer.WriteEndElement(); // namespace
                 }
-                writer.WriteEndElement(); // namespace
+                writer.WriteEndElement(); // ConfigManager
+                writer.WriteEndDocument();
             }
-            writer.WriteEndElement(); // ConfigManager
-            writer.WriteEndDocument();
-            writer.Close();
+            finally
+            {
+                // the file is closed even when writing fails midway
+                writer.Close();
+            }
         }
     }
 }

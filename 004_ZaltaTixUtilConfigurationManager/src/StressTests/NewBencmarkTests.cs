@@ -36,6 +36,8 @@ namespace ZaltaTix.Util.ConfigurationManager.StressTests
 			tu = new StressTestsUtils();
 			// Label for the rate that StressTestsUtils reports.
 			tu.units = " config per sec";
+			// a failure of an earlier test's worker is not this test's
+			exc = null;
 		}
 		#region methods for simple load of data from xml
 		/// <summary>
