@@ -145,6 +145,7 @@ namespace ZaltaTix.Util.SandCastle
             //Ensure required tools
             RegistryKey I = Registry.LocalMachine.OpenSubKey("software\\microsoft\\windows\\currentversion");
             string prgFilesBase = (string) I.GetValue("programfilesdir");
+            I.Close();
 
             //Check Sandcastle Root
             if (sandcastle == null)
@@ -186,18 +187,20 @@ namespace ZaltaTix.Util.SandCastle
             ProcessStartInfo startInfo = new ProcessStartInfo(cmdLine,args);
             startInfo.CreateNoWindow = true;
             startInfo.ErrorDialog = false;
-            Process prc = new Process();
-            prc.StartInfo = startInfo;
-            // Tools run one at a time; each step reads the files the previous step wrote, so the
-            // order of calls matters.
-            prc.Start();
-            prc.WaitForExit();
-            // Any non-zero exit code becomes a BuildException that carries the command line and
-            // its arguments.
-            if (prc.ExitCode != 0)
+            using (Process prc = new Process())
             {
-                string err = "Error " + prc.ExitCode + " executing '" + cmdLine + "' with following arguments: '" + args + "'";
-                throw new BuildException(err);
+                prc.StartInfo = startInfo;
+                // Tools run one at a time; each step reads the files the previous step wrote, so the
+                // order of calls matters.
+                prc.Start();
+                prc.WaitForExit();
+                // Any non-zero exit code becomes a BuildException that carries the command line and
+                // its arguments.
+                if (prc.ExitCode != 0)
+                {
+                    string err = "Error " + prc.ExitCode + " executing '" + cmdLine + "' with following arguments: '" + args + "'";
+                    throw new BuildException(err);
+                }
             }
         }
 
@@ -322,7 +325,7 @@ namespace ZaltaTix.Util.SandCastle
                 }
 
                 ExecuteCommand(sandcastle + "ProductionTools\\XslTransform.EXE", " /xsl:\"" + sandcastle + "ProductionTransforms\\TocToChmContents.xsl\" toc.xml /out:Output\\test.hhc");
-                ExecuteCommand(sandcastle + "ProductionTools\\XslTransform.EXE", " /xsl:\"" + sandcastle + "ProductionTransforms\\ReflectionToChmIndex.xsl\" toc.xml /out:Output\\test.hhk");
+                ExecuteCommand(sandcastle + "ProductionTools\\XslTransform.EXE", " /xsl:\"" + sandcastle + "ProductionTransforms\\ReflectionToChmIndex.xsl\" reflection.xml /out:Output\\test.hhk");
 
                 //Compile CHM file
                 try

@@ -1,8 +1,8 @@
 #!/usr/bin/env bash
 # Tests scastle_console through its start script on the stand-ins (stubs/scastle_console.sh):
 # the tool calls of a net20 and of a net11 run, in order and with the transforms each selects,
-# then the messages for a missing assembly, missing XML documentation, an invalid target and a
-# wrong argument count.
+# the input of the index transform, then the messages for a missing assembly, missing XML
+# documentation, an invalid target and a wrong argument count.
 here=$(cd "$(dirname "$0")/../.." && pwd)
 work=$(mktemp -d)
 trap 'rm -rf "$work"' EXIT
@@ -30,6 +30,8 @@ check "net20 run" "MRefBuilder,XslTransform ApplyVSDocModel.xsl AddFriendlyFilen
     "$(calls lib.dll docs net20)"
 check "net11 run" "MRefBuilder,XslTransform ApplyPrototypeDocModel.xsl AddGuidFilenames.xsl,XslTransform ReflectionToManifest.xsl,BuildAssembler prototype,$common,XslTransform createPrototypetoc.xsl,XslTransform TocToChmContents.xsl,XslTransform ReflectionToChmIndex.xsl,hhc" \
     "$(calls lib.dll docs net11)"
+check "index from reflection" "reflection.xml" \
+    "$(bash "$here/stubs/scastle_console.sh" lib.dll docs net20 2>/dev/null | grep ReflectionToChmIndex | grep -oE '(reflection|toc)\.xml')"
 check "output folder" "docs" "$(ls -d docs)"
 check "no assembly" "'The source assembly does not exist or was not defined'" "$(message missing.dll)"
 check "no XML documentation" "'Cannot find XML Documentation for indicated assembly'" "$(message nodoc.dll)"
