@@ -8,8 +8,8 @@ dotnet build ZaltaTixUtil.slnx -nologo -v q || exit 1
 log=$(mktemp)
 trap 'rm -f "$log"' EXIT
 status=0
-nunit-console -nologo -noresult 004_ZaltaTixUtilConfigurationManager/tests/bin/Debug/ZaltaTix.Util.ConfigurationManager.Tests.dll | tee "$log" || status=1
-for script in 004_ZaltaTixUtilConfigurationManager/example/tests/config_example_test.sh 003_ZaltaTixUtilSandCastle/tests/scastle_console_test.sh; do
+nunit-console -nologo -noresult ZaltaTix.Util.ConfigurationManager/tests/bin/Debug/ZaltaTix.Util.ConfigurationManager.Tests.dll | tee "$log" || status=1
+for script in ZaltaTix.Util.ConfigurationManager/example/tests/config_example_test.sh ZaltaTix.Util.SandCastle/console/tests/scastle_console_test.sh; do
     bash "$script" | tee -a "$log" || status=1
 done
 read -r run errors failures < <(sed -n 's/^Tests run: \([0-9]*\), Errors: \([0-9]*\), Failures: \([0-9]*\).*/\1 \2 \3/p' "$log")

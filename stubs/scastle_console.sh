@@ -32,4 +32,4 @@ mkdir -p "$key"
 echo "<values><value name=\"programfilesdir\" type=\"string\">$pf</value></values>" > "$key/values.xml"
 
 TEMP=$root/temp MONO_REGISTRY_PATH=$root/registry \
-    mono "$here/003_ZaltaTixUtilSandCastle/bin/Debug/scastle_console.exe" "$@"
+    mono "$here/ZaltaTix.Util.SandCastle/console/bin/Debug/scastle_console.exe" "$@"

@@ -3,11 +3,11 @@
 # the tool calls of a net20 and of a net11 run, in order and with the transforms each selects,
 # the input of the index transform, then the messages for a missing assembly, missing XML
 # documentation, an invalid target and a wrong argument count.
-here=$(cd "$(dirname "$0")/../.." && pwd)
+here=$(cd "$(dirname "$0")/../../.." && pwd)
 work=$(mktemp -d)
 trap 'rm -rf "$work"' EXIT
 cd "$work"
-cp "$here/002_ZaltaTixUtilSandCastle/bin/Debug/ZaltaTix.Util.SandCastle.dll" lib.dll
+cp "$here/ZaltaTix.Util.SandCastle/bin/Debug/ZaltaTix.Util.SandCastle.dll" lib.dll
 cp lib.dll nodoc.dll
 echo '<doc><assembly><name>lib</name></assembly><members/></doc>' > lib.XML
 source "$here/test_check.sh"
