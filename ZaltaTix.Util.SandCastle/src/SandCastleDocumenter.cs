@@ -143,9 +143,9 @@ namespace ZaltaTix.Util.SandCastle
             tempFolder = Path.GetFullPath(tempFolder);
 
             //Ensure required tools
-            RegistryKey I = Registry.LocalMachine.OpenSubKey("software\\microsoft\\windows\\currentversion");
-            string prgFilesBase = (string) I.GetValue("programfilesdir");
-            I.Close();
+            RegistryKey key = Registry.LocalMachine.OpenSubKey("software\\microsoft\\windows\\currentversion");
+            string prgFilesBase = (string) key.GetValue("programfilesdir");
+            key.Close();
 
             //Check Sandcastle Root
             if (sandcastle == null)
@@ -198,8 +198,7 @@ namespace ZaltaTix.Util.SandCastle
                 // its arguments.
                 if (prc.ExitCode != 0)
                 {
-                    string err = "Error " + prc.ExitCode + " executing '" + cmdLine + "' with following arguments: '" + args + "'";
-                    throw new BuildException(err);
+                    throw new BuildException("Error " + prc.ExitCode + " executing '" + cmdLine + "' with following arguments: '" + args + "'");
                 }
             }
         }

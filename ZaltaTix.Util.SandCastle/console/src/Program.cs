@@ -10,21 +10,21 @@ namespace ZaltaTix.Util.SandCastle {
                 return;
             }
 
-            SandCastleDocumenter o = new SandCastleDocumenter();
+            SandCastleDocumenter documenter = new SandCastleDocumenter();
 
-            o.Assembly = args[0];
+            documenter.Assembly = args[0];
             if (args.Length >= 2) {
-                o.OutFolder = args[1];
+                documenter.OutFolder = args[1];
             }
 
             if (args.Length >= 3) {
                 // Target comparison is case-insensitive, so "NET11" or "Net20" are accepted;
                 // omitting the target leaves Is11 at the documenter's default.
                 if (args[2].ToLower() == "net11") {
-                    o.Is11 = true;
+                    documenter.Is11 = true;
                 }
                 else if (args[2].ToLower() == "net20") {
-                    o.Is11 = false;
+                    documenter.Is11 = false;
                 }
                 else {
                     System.Console.WriteLine("Invalid target. \'net11\' or \'net20\' is expected and you indicated \'{0}\'", args[2]);
@@ -33,11 +33,11 @@ namespace ZaltaTix.Util.SandCastle {
             }
 
             try {
-                System.Console.WriteLine("Generating Documentation for \'{0}\'", o.Assembly);
+                System.Console.WriteLine("Generating Documentation for \'{0}\'", documenter.Assembly);
                 // Initialization must run before execution, after all properties are set from the
                 // arguments.
-                o.InitializeDocumenter();
-                o.ExecuteDocumenter();
+                documenter.InitializeDocumenter();
+                documenter.ExecuteDocumenter();
             } catch (Exception ex) {
                 System.Console.WriteLine("Exception: " + ex.GetType().FullName);
                 System.Console.WriteLine("\'{0}\'", ex.Message);
