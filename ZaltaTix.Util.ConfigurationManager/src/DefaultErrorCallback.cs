@@ -24,7 +24,7 @@ namespace ZaltaTix.Util.ConfigurationManager
         /// Throws an exception in case of a merge conflict.
         /// </summary>
         /// <returns>ThrowException action type.</returns>
-		public ErrorAction PropertyCollision(Namespace namespaceString, Property oldProperty, Property newProperty)
+		public ErrorAction PropertyCollision(Namespace ns, Property oldProperty, Property newProperty)
 		{
 			// Property clashes are also escalated, so merging two sections that share a property
 			// name fails rather than keeping either value.

@@ -123,12 +123,9 @@ namespace ZaltaTix.Util.ConfigurationManager
             // instead of an InvalidCastException.
             if (typeof(IDataHandler).IsAssignableFrom(handlerClass))
             {
-                object[] parameters = new object[1];
-                parameters[0] = properties;
                 // The handler class needs a public constructor that takes the property dictionary
                 // as its one argument.
-                object handler = Activator.CreateInstance(handlerClass, parameters);
-                return (IDataHandler) handler;
+                return (IDataHandler) Activator.CreateInstance(handlerClass, new object[] { properties });
             }
             else
             {
@@ -172,8 +169,7 @@ namespace ZaltaTix.Util.ConfigurationManager
             // A new handler is built from the description file on every load and save, so changes
             // to that file take effect on the next call.
             IDataHandler handler = CreateInstanceFromFile(filename);
-            IList result = handler.Load(errorCallback);
-            ArrayList list = new ArrayList(result);
+            ArrayList list = new ArrayList(handler.Load(errorCallback));
             // The list the handler returns must hold only Namespace objects, or ToArray throws
             // InvalidCastException.
             return (Namespace[]) list.ToArray(typeof(Namespace));

@@ -51,7 +51,7 @@ namespace ZaltaTix.Util.ConfigurationManager
             try
             {
                 ArrayList namespaces = new ArrayList();
-                Namespace namespace1 = null;
+                Namespace currentNamespace = null;
                 while (reader.Read())
                 {
                     // Element names are compared case-insensitively, so "Namespace" and
@@ -63,8 +63,8 @@ namespace ZaltaTix.Util.ConfigurationManager
                         string namespaceName = reader.GetAttribute("name");
                         // Every namespace element makes a new Namespace, even when the name
                         // repeats. Clashes are only checked between properties inside one element.
-                        namespace1 = new Namespace(namespaceName);
-                        namespaces.Add(namespace1);
+                        currentNamespace = new Namespace(namespaceName);
+                        namespaces.Add(currentNamespace);
                         while (reader.Read())
                         {
                             if (reader.Name.ToLower() == "property" && reader.IsStartElement())
@@ -94,10 +94,9 @@ namespace ZaltaTix.Util.ConfigurationManager
                                         break;
                                     }
                                 }
-                                string [] vals = (string[])valArray.ToArray(typeof(string));
                                 // A PropertyClashException raised by AddProperty is not an
                                 // XmlException, so it passes through unchanged.
-                                namespace1.AddProperty(new Property(propertyName, vals), errorCallback);
+                                currentNamespace.AddProperty(new Property(propertyName, (string[])valArray.ToArray(typeof(string))), errorCallback);
                             }
                             else if (reader.Name.ToLower() == "namespace" && reader.NodeType == XmlNodeType.EndElement)
                             {
@@ -144,11 +143,11 @@ namespace ZaltaTix.Util.ConfigurationManager
                 // These element names match the names the loader compares without case, so a saved
                 // file loads again.
                 writer.WriteStartElement("ConfigManager");
-                foreach (Namespace namespace1 in namespaces)
+                foreach (Namespace ns in namespaces)
                 {
                     writer.WriteStartElement("namespace");
-                    writer.WriteAttributeString("name", namespace1.Name);
-                    foreach (Property property in namespace1.Properties)
+                    writer.WriteAttributeString("name", ns.Name);
+                    foreach (Property property in ns.Properties)
                     {
                         writer.WriteStartElement("property");
                         writer.WriteAttributeString("name", property.Name);

@@ -13,7 +13,7 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
             return ErrorAction.KeepOld;
         }
 
-        public ErrorAction PropertyCollision(Namespace namespaceString, Property oldProperty, Property newProperty) {
+        public ErrorAction PropertyCollision(Namespace ns, Property oldProperty, Property newProperty) {
             return ErrorAction.KeepOld;
         }
 

@@ -11,7 +11,7 @@ namespace ZaltaTix.Util.ConfigurationManager.UnitTests {
             return ErrorAction.Merge;
         }
 
-        public ErrorAction PropertyCollision(Namespace namespaceString, Property oldProperty, Property newProperty) {
+        public ErrorAction PropertyCollision(Namespace ns, Property oldProperty, Property newProperty) {
             return ErrorAction.Merge;
         }
 
